@@ -174,9 +174,9 @@ namespace DatasetReader
 				List<Gesture[]> gesturesPerType = new List<Gesture[]>();
 				foreach (string gestureType in gestureTypes)
 				{
-					// Path is Dataset\<ID>\<type>.xml relative to the working directory, with a
-					// backslash separator; a missing file simply adds no samples.
-					string filename = String.Format("{0}\\{1}\\{2}.xml", datasetFolder, p.ID, gestureType);
+					// Path is Dataset/<ID>/<type>.xml relative to the working directory, with the
+					// platform's separator; a missing file simply adds no samples.
+					string filename = Path.Combine(datasetFolder, p.ID, gestureType + ".xml");
 					if (File.Exists(filename))
 					{
 						// Equals gestureType, since the file name is built from it.

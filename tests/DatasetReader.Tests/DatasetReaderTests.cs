@@ -4,6 +4,8 @@ using Xunit;
 
 namespace DatasetReader
 {
+	// One class, so that the tests never run side by side: the summary test changes the
+	// working directory and the console.
 	public class DatasetReaderTests
 	{
 		[Fact]
@@ -34,5 +36,35 @@ namespace DatasetReader
 			Assert.Empty(GestureIO.Read(fileName));
 		}
 
+		[Fact]
+		public void MainSummarizesTheSampleDataset()
+		{
+			string folder = Directory.GetCurrentDirectory();
+			TextWriter stdout = Console.Out;
+			TextReader stdin = Console.In;
+			StringWriter output = new StringWriter();
+			try
+			{
+				Directory.SetCurrentDirectory(Path.Combine(AppContext.BaseDirectory, "data"));
+				Console.SetIn(new StringReader(""));
+				Console.SetOut(output);
+				typeof(GestureIO).Assembly.EntryPoint.Invoke(null, null);
+			}
+			finally
+			{
+				Directory.SetCurrentDirectory(folder);
+				Console.SetIn(stdin);
+				Console.SetOut(stdout);
+			}
+
+			string[] lines = output.ToString().Split(Environment.NewLine);
+			Assert.Contains("Number of participants: 54, of which 27 participants with visual impairments", lines);
+			Assert.Contains("Gender: 23 males and 31 females", lines);
+			Assert.Contains("Mean age 29.2 years for participants with visual impairments and 28.9 years for participants without visual impairments.", lines);
+			Assert.Contains("reading data for p.ID# 101_VI ...   2 samples (completion rate: 1.7%)", lines);
+			Assert.Contains("reading data for p.ID# 001  ...   4 samples (completion rate: 3.3%)", lines);
+			Assert.Contains("reading data for p.ID# 002  ...   0 samples (completion rate: .0%)", lines);
+			Assert.Contains("Total: 6 gesture samples, of which 2 from participants with visual impairments.", lines);
+		}
 	}
 }
