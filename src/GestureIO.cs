@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 namespace DatasetReader
@@ -25,7 +26,7 @@ namespace DatasetReader
                 int strokeId = -1;
                 while (reader.Read())
                 {
-					string name = reader.Name.ToUpper();
+					string name = reader.Name.ToUpperInvariant();
 					
 					if (name == "GESTURE"){
 					    switch (reader.NodeType)
@@ -54,7 +55,7 @@ namespace DatasetReader
 					
 					if (name == "POINT"){
 						// The point is always an element node when inside a gesture node 
-						Point p = new Point(float.Parse(reader["X"]), float.Parse(reader["Y"]), float.Parse(reader["T"]), strokeId);
+						Point p = new Point(float.Parse(reader["X"], CultureInfo.InvariantCulture), float.Parse(reader["Y"], CultureInfo.InvariantCulture), float.Parse(reader["T"], CultureInfo.InvariantCulture), strokeId);
 						points.Add(p);
 					}
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -18,9 +19,13 @@ namespace DatasetReader
 				"<STROKE><point X=\"7.5\" Y=\"8\" T=\"9\"/></STROKE></Gesture>" +
 				"<gesture><stroke><Point X=\"10\" Y=\"11\" T=\"12\"/></stroke></gesture>" +
 				"</Gestures>");
+			CultureInfo culture = CultureInfo.CurrentCulture;
 			try
 			{
+				// Coordinates are read the same under a culture with a decimal comma.
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 				Gesture[] gestures = GestureIO.Read(fileName);
+				CultureInfo.CurrentCulture = culture;
 
 				Assert.Equal(2, gestures.Length);
 				Assert.Equal(new[] { "1 2 3 0", "4 5 6 0", "7.5 8 9 1" },
@@ -31,6 +36,7 @@ namespace DatasetReader
 			}
 			finally
 			{
+				CultureInfo.CurrentCulture = culture;
 				File.Delete(fileName);
 			}
 			Assert.Empty(GestureIO.Read(fileName));
